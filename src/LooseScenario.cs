@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class LooseScenario : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// Called by BoxCollection when every socket is filled but some ID differs.
+    /// </summary>
+    public void loose(){
+
+    }
+}
