@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class LooseScenario : MonoBehaviour
 {
+    public AudioSource looseSound;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -18,6 +20,6 @@ public class LooseScenario : MonoBehaviour
     /// Called by BoxCollection when every socket is filled but some ID differs.
     /// </summary>
     public void loose(){
-
+        looseSound.Play();
     }
 }
