@@ -18,9 +18,16 @@ public class BoxDragging : MonoBehaviour, ISlottable
 
 
     void OnMouseUp(){
-        // Reset on every release, so a square dropped away from any socket reads as unslotted.
+        // Reset on every release, so a square dropped away from any socket reads as unslotted, and
+        // the socket that held it (its parent) as empty.
         closestSocket = null;
         isSlotted = false;
+        if(transform.parent != null){
+            BoxSlotting heldIn = transform.parent.GetComponent<BoxSlotting>();
+            heldIn.closestSquare = null;
+            heldIn.hasBoxSlotted = false;
+            transform.parent = null;
+        }
 
         if(boxCollection == null){
             boxCollection = FindObjectOfType<BoxCollection>();

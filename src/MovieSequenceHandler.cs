@@ -21,12 +21,12 @@ public class MovieSequenceHandler : MonoBehaviour
     }
 
     private IEnumerator introAction(){
-        // Waits for the intro audio to end or any key press, checking once per physics step.
+        // Waits for the intro audio to end or any key press, checking every frame.
         while(audioSource.isPlaying){
             if(Input.anyKeyDown){
                 break;
             }
-            yield return new WaitForFixedUpdate();
+            yield return null;
         }
         // Extra seven seconds after the audio ends or is skipped, and again before the menu loads.
         yield return new WaitForSeconds(7f);

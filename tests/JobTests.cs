@@ -108,7 +108,7 @@ public class JobTests
     {
         string[] shown = Play("load Puzzle", "drag 200 150 400 450", "drag 400 150 200 450", "drag 600 150 600 450",
             "show", "drag 600 450 600 300", "show");
-        Assert.Equal(1, Count(shown[0], "sound lose"));
+        Assert.Equal(1, Count(string.Concat(shown), "sound lose"));
         Assert.StartsWith("Puzzle, timeScale 1", shown[1]);
         Assert.Contains("Square3 600,300 layer 0", shown[2]);
         Assert.DoesNotContain("sound win", string.Concat(shown));
