@@ -83,19 +83,19 @@ public class BoxCollection : MonoBehaviour
     public void checkIfAllSocketsAreSlotted(){
         
         if(!hasWon && Input.GetMouseButtonUp(0)){
-            bool interstingtion = true;
+            bool allSlotted = true;
             // With no sockets registered this stays true, and the match step then declares a win.
             foreach(BoxSocket boxSocket in sockets.Values){
                 // Every socket needs a BoxSlotting component, or this lookup returns null.
                 BoxSlotting boxSlotting = boxSocket.GetComponent<BoxSlotting>();
                 
                 if(!boxSlotting.hasBoxSlotted){
-                    interstingtion = false;
+                    allSlotted = false;
                     break;
                 }
             }
 
-            if(interstingtion){
+            if(allSlotted){
                 checkIfAllMatch();
             }
         }
@@ -103,7 +103,7 @@ public class BoxCollection : MonoBehaviour
     }
 
     public void checkIfAllMatch(){
-        bool interstingtion = true;
+        bool allMatch = true;
         // Only reached when every socket has a square slotted. hasBoxSlotted is only true with
         // closestSquare set, so boxSquare is never null here.
         foreach(BoxSocket boxSocket in sockets.Values){
@@ -111,12 +111,12 @@ public class BoxCollection : MonoBehaviour
             BoxSquare boxSquare = boxSlotting.closestSquare;
 
             if(boxSocket.ID != boxSquare.ID){
-                interstingtion = false;
+                allMatch = false;
                 break;
             }
         }
 
-        if(interstingtion){
+        if(allMatch){
             // Set before the win sequence so later releases skip the check.
             hasWon = true;
             winScenario();
