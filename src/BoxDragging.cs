@@ -72,9 +72,7 @@ public class BoxDragging : MonoBehaviour, ISlottable
     void OnMouseDrag(){
         Vector3 curPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
 
-        Vector3 TargetPos = curPos + offset;
-
-        transform.position = Camera.main.ScreenToWorldPoint(TargetPos);
+        transform.position = Camera.main.ScreenToWorldPoint(curPos + offset);
     }
     
     /// <summary>
