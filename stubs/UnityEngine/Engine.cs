@@ -43,7 +43,8 @@ namespace UnityEngine
             Coroutine[] waiting = coroutines.ToArray();
 
             SendAll("Start");
-            for (fixedTime += Time.deltaTime; fixedTime >= fixedStep; fixedTime -= fixedStep)
+            // A pause set in a step stops the steps still due in this frame.
+            for (fixedTime += Time.deltaTime; fixedTime >= fixedStep && Time.timeScale > 0; fixedTime -= fixedStep)
             {
                 SendAll("FixedUpdate");
                 Resume(waiting, c => c.routine.Current is WaitForFixedUpdate);
